@@ -378,6 +378,7 @@ public class DorteRiaAnalytics : MonoBehaviour
 	
 	void SendLogs(string jsonData)
 	{
+		StartCoroutine(SendLogs_Corutine(jsonData));
 	}
 
 	IEnumerator SendLogs_Corutine(string jsonData)
@@ -450,9 +451,11 @@ public class DorteRiaAnalytics : MonoBehaviour
 		MemoryStream memoryStream = new MemoryStream(bytes);
 		GZipStream zipStream = new GZipStream(memoryStream, CompressionMode.Decompress);
 		
-		bytes = new byte[bytes.Length];
+		MemoryStream output = new MemoryStream();
+		zipStream.CopyTo(output);
+		bytes = output.ToArray();
 		
-		int size = zipStream.Read(bytes, 0, bytes.Length);
+		int size = bytes.Length;
 		
 		StringBuilder sb = new StringBuilder(size);
 		
@@ -475,6 +478,9 @@ public class DorteRiaAnalytics : MonoBehaviour
 	
 	void SetLogData(DorteRiaAnalytics.DataLog logData)
 	{
+		int logLength = GetLogLength();
+		PlayerPrefs.SetString(LogDataKey + logLength, JsonWriter.Serialize(logData));
+		SetLogLength(logLength + 1);
 	}
 	
 	DorteRiaAnalytics.DataLog GetLogData(int idx)

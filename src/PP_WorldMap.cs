@@ -154,7 +154,7 @@ public class PP_WorldMap : Singleton<PP_WorldMap> {
 			// A new player is sent straight into stage 1. All three must hold: no tutorial state,
 			// game level "1", and PlayTutorial_1 still 0.
 			bool isShowChapterPopUp = false;
-			if( (TutorialChecker.CurrentTutorialState == TUTORIAL_STATE.NONE) && 
+			if( (TutorialChecker.CurrentTutorialState == TutorialChecker.DefTutorialState.None) && 
 			    (PP_GamePlayDatas.GAMEINFOs.game_level.Equals("1")) &&  
 			    (PlayerPrefs.GetInt("PlayTutorial_1", 0) == 0) ){
 				isShowChapterPopUp = true;

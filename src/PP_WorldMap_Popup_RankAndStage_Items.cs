@@ -19,7 +19,7 @@ public class PP_WorldMap_Popup_RankAndStage_Items : MonoBehaviour {
 	public EasyFontTextMesh Label_ItemCount_4;
 	public EasyFontTextMesh Label_Add;
 
-	public Popup_RankAndStage mPopup_RankAndStage;
+	public PP_Popup_RankAndStage mPopup_RankAndStage;
 	public WorldMap_Popup_BuyItem mWorldMap_Popup_BuyItem;
 	
 	// Use this for initialization

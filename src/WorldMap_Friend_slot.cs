@@ -346,7 +346,7 @@ public class WorldMap_Friend_slot : MonoBehaviour {
 
 
 		using (MemoryStream ms = new MemoryStream(bytes)) {
-			Loader loader = new Loader();
+			zneGif.Loader loader = new zneGif.Loader();
 			if (loader.Load(ms)) 
 			{
 				Frame frame = loader._frames[0];

@@ -49,8 +49,8 @@ public class WorldMap_Slot_UserInfo : MonoBehaviour {
 	/// Only records the sent flag and swaps the icons. No network request is made here.
 	/// </summary>
 	public void SendHeart() {
-		if(!TPPreferenceManager.CheckSendHeart(uid)) {
-			TPPreferenceManager.SetSendHeart(uid);
+		if(!PP_PreferenceManager.CheckSendHeart(uid)) {
+			PP_PreferenceManager.SetSendHeart(uid);
 			if(Icn_check != null) {
 				Icn_check.SetActive(true);
 			}
@@ -62,7 +62,7 @@ public class WorldMap_Slot_UserInfo : MonoBehaviour {
 	}
 
 	public void CheckSendHeart(string uid) {
-		bool resultCheck = TPPreferenceManager.CheckSendHeart(uid);
+		bool resultCheck = PP_PreferenceManager.CheckSendHeart(uid);
 		
 		if(resultCheck) {
 			if(Icn_check != null) {
@@ -137,7 +137,7 @@ public class WorldMap_Slot_UserInfo : MonoBehaviour {
 
 
 		using (MemoryStream ms = new MemoryStream(bytes)) {
-			Loader loader = new Loader();
+			zneGif.Loader loader = new zneGif.Loader();
 			if (loader.Load(ms)) 
 			{
 				Frame frame = loader._frames[0];

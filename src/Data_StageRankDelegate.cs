@@ -1,0 +1,4 @@
+public class Data_StageRankDelegate {
+	public int Rank;
+	public FacebookManager.ResponseStringDelegate CallBackResponseStringDelegate;
+}

@@ -1,0 +1,3 @@
+public class PP_FRIENDSINFO {
+	public PP_FRIENDS[] FRIENDSs;
+}

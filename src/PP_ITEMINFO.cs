@@ -1,0 +1,3 @@
+public class PP_ITEMINFO {
+	public PP_ITEM[] ITEMs;
+}

@@ -1,0 +1,3 @@
+public class PP_MESSAGEINFO {
+	public PP_MESSAGE[] MESSAGEs;
+}

@@ -1,0 +1,4 @@
+using UnityEngine;
+
+public class PP_Popup_InviteFriends : PopupBase {
+}

@@ -1,0 +1,4 @@
+public class PP_RANK {
+	public string uid;
+	public string best_score;
+}

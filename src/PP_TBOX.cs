@@ -1,0 +1,4 @@
+public class PP_TBOX {
+	public string opened;
+	public string need_star;
+}

@@ -1,0 +1,3 @@
+public class PP_TBOXINFO {
+	public PP_TBOX[] TBOXs;
+}

@@ -1,0 +1,7 @@
+using UnityEngine;
+
+public class PopUp_Coin : PopupBase {
+	public void ShowPopUp() {
+		ShowPopup();
+	}
+}

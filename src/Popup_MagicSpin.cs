@@ -1,0 +1,7 @@
+using UnityEngine;
+
+public class Popup_MagicSpin : PopupBase {
+	public enum FSMStateType { Idle, Spin }
+
+	public static FSMStateType FSMState = FSMStateType.Idle;
+}
