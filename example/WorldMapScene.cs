@@ -23,8 +23,9 @@ public static class WorldMapScene {
 		StaticSet.GetAllPermissions = false;
 	}
 
-	// Starts the world map as the title scene leaves it: the player's data loaded (the server stand-in's
-	// gameinfo.xml unless a file is given) and, for a Facebook player, logged in. Returns the scene's root.
+	// Sets the world map up as the title scene leaves it: the player's data loaded (the server stand-in's
+	// gameinfo.xml unless a file is given) and, for a Facebook player, logged in. The first frame starts
+	// it. Returns the scene's root.
 	public static GameObject Start(bool facebook, bool landscape, string dataFile = null) {
 		Reset();
 		if(landscape) {
@@ -41,7 +42,6 @@ public static class WorldMapScene {
 		}
 		Engine.activeScene = "WorldMap";
 		PP_SceneManager.CurrentSceneName = "WorldMap";
-		Engine.Frame();
 		return root;
 	}
 
