@@ -17,6 +17,7 @@ public class MapTests : WorldMapTest {
 		Assert.True(Shown("BT_MagicSpin") && Shown("BT_MagicSpin1") && Shown("BT_DailyBonus"));
 		Assert.False(Shown("Slot_ConnectFacebook_A"));
 		Assert.Equal(12, PP_GamePlayDatas.GameStageNum);
+		Assert.Equal(Go("Stage_12").transform.position, Go("StartPoint").transform.position);
 		Assert.False(Shown("Stage_12/Lock"));
 		Assert.True(Shown("Stage_13/Lock"));
 		Assert.False(Shown("Keybox_1"));
