@@ -207,7 +207,7 @@ public static class WorldMapScene {
 		map.Popup_InviteFriends = invite.gameObject;
 		PP_Popup_AskBonusMoves askBonusMoves = Popup<PP_Popup_AskBonusMoves>("PP_Popup_AskBonusMoves", root);
 		map.PP_Popup_AskBonusMoves = askBonusMoves.gameObject;
-		map.Popup_MessageCenter = Obj("Popup_MessageCenter", root);
+		map.Popup_MessageCenter = Obj("PP_Popup_MessageCenter", root);
 		map.Popup_UnlockNextStage = Obj("Popup_UnlockNextStage", root);
 		map.Popup_AskKeys = Obj("Popup_AskKeys", root);
 		map.Popup_AskLives = Obj("Popup_AskLives", root);

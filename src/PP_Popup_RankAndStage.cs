@@ -19,7 +19,9 @@ public class PP_Popup_RankAndStage : PopupBase {
 		mPP_BoostsBuyManager.SetItemView();
 		mTopFriendRankBoard.SetFriendList(stage);
 
-		if(TutorialChecker.GetPlayTutorial(stage) == 0) {
+		if(TutorialChecker.CurrentTutorialState == TutorialChecker.DefTutorialState.None
+			&& PP_GamePlayDatas.GAMEINFOs.game_level.Equals(stage.ToString())
+			&& TutorialChecker.GetPlayTutorial(stage) == 0) {
 			GameObject.Find("TutorialChecker").GetComponent<TutorialChecker>().FirstOrNextShowTutorial();
 		}
 	}

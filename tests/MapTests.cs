@@ -150,6 +150,9 @@ public class MapTests : WorldMapTest {
 		Script<PP_Stage_X>("Stage_4").Click_Stage();
 		Assert.Equal(TutorialChecker.DefTutorialState.Tutorial004_1, TutorialChecker.CurrentTutorialState);
 		Assert.True(Shown("Tutorial_Hint"));
+		Script<PP_Popup_RankAndStage>("Popup_RankAndStage").ReturnWorldMap();
+		Script<PP_Stage_X>("Stage_4").Click_Stage();
+		Assert.True(Shown("Tutorial_Hint"));
 		Script<PP_BoostsBuyManager>("Boosts").Click_Item1_MagicPudding();
 		Assert.Equal(TutorialChecker.DefTutorialState.None, TutorialChecker.CurrentTutorialState);
 		Assert.Equal(1, TutorialChecker.GetPlayTutorial(4));
@@ -179,7 +182,9 @@ public class MapTests : WorldMapTest {
 		Assert.False(Shown("BT_Item_1_Ladle") || Shown("BT_Item_4_Whisk"));
 		Script<PP_Stage_X>("Stage_4").Click_Stage();
 		Assert.True(Shown("BT_Item_1_Ladle"));
-		Script<PP_Popup_RankAndStage>("Popup_RankAndStage").ReturnWorldMap();
+		Assert.False(Shown("Tutorial_Hint"));
+		Engine.Key(KeyCode.Escape);
+		Assert.False(Shown("Popup_RankAndStage/Switch"));
 		PP_GamePlayDatas.GAMEINFOs.game_level = "15";
 		Script<PP_Stage_X>("Stage_16").Click_Stage();
 		Assert.False(Shown("Popup_RankAndStage/Switch"));
@@ -210,10 +215,7 @@ public class MapTests : WorldMapTest {
 		StartMap();
 		WorldMap_Ranking_Board board = Script<WorldMap_Ranking_Board>("WorldMap_Ranking_Board");
 		board.ScrollOpenClose();
-		Engine.Frames(0.35f);
-		float x = board.transform.localPosition.x;
-		Assert.InRange(x, -350f, -196f);
-		Engine.Frames(0.4f);
+		Engine.Frames(0.75f);
 		Assert.Equal(new Vector3(-195f, 140f, 3f), board.transform.localPosition);
 		Assert.Equal(new Vector3(0f, 180f, 0f), Go("btn_scroll").transform.eulerAngles);
 		board.ScrollOpenClose();

@@ -72,9 +72,14 @@ public class ServiceTests : WorldMapTest {
 		fb.AskAddMove_AppRequest(new[] { "100004" }, false);
 		Engine.Frames(0.1f);
 		Assert.False(Shown("PP_Popup_AskBonusMoves/Switch"));
-		fb.ShowAppRequest_InviteFriends(null, false);
+		Script<PP_Popup_InviteFriends>("Popup_InviteFriends").ShowPopup();
+		fb.ShowAppRequest_InviteFriends(null, true);
 		Engine.Frames(0.1f);
 		Assert.Contains("invite 100001 -> 100002,100003,100004", StandInServer.Sent);
+		Assert.True(Shown("Popup_InviteFriends/Switch"));
+		fb.ShowAppRequest_InviteFriends(new[] { "100005" }, false);
+		Engine.Frames(0.1f);
+		Assert.False(Shown("Popup_InviteFriends/Switch"));
 	}
 
 	[Fact]
