@@ -3,9 +3,7 @@ using UnityEngine;
 
 public class EasyFontTextMesh : MonoBehaviour {
 	public string Text;
-	public string meshText;
 
 	public void RefreshMeshEditor() {
-		meshText = Text;
 	}
 }

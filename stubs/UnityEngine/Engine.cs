@@ -25,11 +25,11 @@ namespace UnityEngine
 		public static List<string> played = new List<string>();
 
 		// One frame: Start for new scripts, Update, coroutines, then the frame's Destroy calls.
-		public static void Frame(float seconds = 1f / 30f)
+		public static void Frame()
 		{
 			frameCount++;
-			Time.deltaTime = seconds;
-			Time.time += seconds;
+			Time.deltaTime = 1f / 30f;
+			Time.time += Time.deltaTime;
 			MonoBehaviour[] scripts = GameObject.all.Where(go => go.activeInHierarchy)
 				.SelectMany(go => go.components.OfType<MonoBehaviour>()).ToArray();
 			foreach (MonoBehaviour mb in scripts)

@@ -146,8 +146,6 @@ namespace UnityEngine
 		public GameObject gameObject { get; internal set; }
 		public Transform transform { get { return gameObject.transform; } }
 		public override string name { get { return gameObject.name; } set { gameObject.name = value; } }
-		public string tag { get { return gameObject.tag; } }
-		public T GetComponent<T>() where T : class { return gameObject.GetComponent<T>(); }
 		internal virtual Component Clone() { return (Component)MemberwiseClone(); }
 	}
 

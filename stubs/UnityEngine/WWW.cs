@@ -51,7 +51,6 @@ namespace UnityEngine
 		}
 
 		internal void Wait() { task.Wait(); }
-		public bool isDone { get { return task.IsCompleted; } }
 		public string error { get { Wait(); return failure; } }
 		public byte[] bytes { get { Wait(); return data; } }
 		public string text { get { return Encoding.UTF8.GetString(bytes); } }
@@ -88,12 +87,6 @@ namespace UnityEngine
 		}
 
 		public void SetPixels32(Color32[] colors) { colors.CopyTo(pixels, 0); }
-
-		public Color32[] GetPixels32()
-		{
-			if (!isReadable) throw new InvalidOperationException("Texture '" + name + "' is not readable.");
-			return (Color32[])pixels.Clone();
-		}
 
 		public void Apply(bool updateMipmaps, bool makeNoLongerReadable = false) { isReadable = !makeNoLongerReadable; }
 	}

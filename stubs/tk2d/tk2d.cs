@@ -35,14 +35,12 @@ public class tk2dSlicedSprite : tk2dBaseSprite {
 }
 
 public class tk2dSpriteCollectionSize {
-	public float pixelsPerMeter;
-
 	public static tk2dSpriteCollectionSize ForTk2dCamera() {
-		return PixelsPerMeter(1f);
+		return new tk2dSpriteCollectionSize();
 	}
 
 	public static tk2dSpriteCollectionSize PixelsPerMeter(float pixelsPerMeter) {
-		return new tk2dSpriteCollectionSize { pixelsPerMeter = pixelsPerMeter };
+		return new tk2dSpriteCollectionSize();
 	}
 }
 
@@ -50,11 +48,8 @@ public class tk2dUILayout : MonoBehaviour {
 }
 
 public class tk2dUILayoutItem {
-	public tk2dUILayout layout;
-	public bool fixedSize;
-
 	public static tk2dUILayoutItem FixedSizeLayoutItem() {
-		return new tk2dUILayoutItem { fixedSize = true };
+		return new tk2dUILayoutItem();
 	}
 }
 
@@ -66,7 +61,6 @@ public class tk2dUILayoutContainer : tk2dUILayout {
 	}
 
 	public void AddLayoutAtIndex(tk2dUILayout layout, tk2dUILayoutItem item, int index) {
-		item.layout = layout;
 		layoutItems.Insert(index, item);
 		layout.transform.parent = transform;
 	}
