@@ -122,8 +122,9 @@ public class PP_BoostsBuyManager : MonoBehaviour {
 			}
 			else if(crtInfo.iid.Equals("4"))
 			{	
-				// Item 4 has no price. It uses a server-given count that the player spends.
-				item4_Count = System.Convert.ToInt32(crtInfo.leftCount);
+				// Item 4 has no price. It uses a server-given count that the player spends, less the
+				// one taken while the boost is on.
+				item4_Count = System.Convert.ToInt32(crtInfo.leftCount) - (isBuy_04 ? 1 : 0);
 			}
 		}
 	}

@@ -127,8 +127,10 @@ public class MapTests : WorldMapTest {
 		boosts.SetItemView();
 		boosts.Click_Item4_BonusMoves();
 		Assert.True(Shown("Lock04") && PP_GamePlayDatas.Is_Item_BonusMoves);
+		Assert.Equal("1", Text("Boosts/Label_ItemCount04"));
 		boosts.Click_Item4_BonusMoves();
 		Assert.False(Shown("Lock04") || PP_GamePlayDatas.Is_Item_BonusMoves);
+		Assert.Equal("2", Text("Boosts/Label_ItemCount04"));
 		PP_GamePlayDatas.GAMEINFOs.ITEMINFO.ITEMs[3].leftCount = "0";
 		boosts.SetItemView();
 		Assert.Equal("ADD", Text("Boosts/Label_Add"));
