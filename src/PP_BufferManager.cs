@@ -30,6 +30,7 @@ public class PP_BufferManager : MonoBehaviour {
 			img = www.texture;
 			mImgs[key] = img;
 		}
+		www.Dispose();
 		callback(img);
 	}
 }

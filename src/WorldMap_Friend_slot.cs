@@ -403,9 +403,9 @@ public class WorldMap_Friend_slot : MonoBehaviour {
 
 						zneGif.Color color = color_table[index];
 
-						// Row-major index into the full logical screen. For example, x=3, y=2 on a
-						// 50-wide image gives 103.
-						pixelIndex = ((y * spriteWidth) + x);
+						// Row-major index into the full logical screen, whose GIF rows run top-down and
+						// texture rows bottom-up. For example, x=3, y=2 on a 50×50 image gives 2353.
+						pixelIndex = (((spriteHeight - 1 - y) * spriteWidth) + x);
 						pixels[pixelIndex].r = color.r;
 						pixels[pixelIndex].g = color.g;
 						pixels[pixelIndex].b = color.b;

@@ -130,6 +130,7 @@ public class WorldMap_Slot_UserInfo : MonoBehaviour {
 			
 			bg_friendFace.SetActive(false);
 		}
+		www.Dispose();
 	}
 
 	Texture2D GetGIF(byte[] bytes) {
@@ -195,7 +196,8 @@ public class WorldMap_Slot_UserInfo : MonoBehaviour {
 
 						zneGif.Color color = color_table[index];
 
-						pixelIndex = ((y * spriteWidth) + x);
+						// GIF rows run top-down, a texture's pixels bottom-up.
+						pixelIndex = (((spriteHeight - 1 - y) * spriteWidth) + x);
 						pixels[pixelIndex].r = color.r;
 						pixels[pixelIndex].g = color.g;
 						pixels[pixelIndex].b = color.b;

@@ -1,3 +1,4 @@
+using System.Reflection;
 using UnityEngine;
 using Xunit;
 
@@ -88,6 +89,11 @@ public class FriendTests : WorldMapTest {
 		Texture2D face = Script<tk2dSprite>("Slot_UserInfo/Img_MyFace").Collection.texture;
 		Assert.Equal(1, face.width);
 		Assert.False(face.isReadable);
+		// A 1×2 GIF, red above blue: a texture's pixels start at the bottom row.
+		byte[] gif = System.Convert.FromHexString("47494638396101000200800000FF00000000FF2C0000000001000200000202440A003B");
+		Texture2D decoded = (Texture2D)typeof(WorldMap_Slot_UserInfo).GetMethod("GetGIF", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(slot, new object[] { gif });
+		Color32[] pixels = (Color32[])typeof(Texture2D).GetField("pixels", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(decoded);
+		Assert.Equal((0, 255), (pixels[0].r, pixels[0].b));
 		Assert.False(Shown("Slot_UserInfo/bg_friendFace"));
 		slot.SendHeart();
 		Assert.True(Shown("Slot_UserInfo/Icn_check") && !Shown("Slot_UserInfo/Icn_plus"));

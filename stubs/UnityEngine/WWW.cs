@@ -14,7 +14,7 @@ namespace UnityEngine
 		public byte[] data { get { return new FormUrlEncodedContent(fields).ReadAsByteArrayAsync().Result; } }
 	}
 
-	public class WWW
+	public class WWW : IDisposable
 	{
 		static readonly HttpClient client = new HttpClient { Timeout = TimeSpan.FromSeconds(15) };
 		readonly Task task;
@@ -55,6 +55,7 @@ namespace UnityEngine
 		public byte[] bytes { get { Wait(); return data; } }
 		public string text { get { return Encoding.UTF8.GetString(bytes); } }
 		public Texture2D texture { get { return Texture2D.FromImage(bytes); } }
+		public void Dispose() { Wait(); data = new byte[0]; }
 	}
 
 	public enum TextureFormat { RGBA32 }
