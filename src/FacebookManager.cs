@@ -38,7 +38,7 @@ public class FacebookManager : MonoBehaviour {
 	}
 
 	public void SetMyNameCallBack(IGraphResult result){
-		if(result!=null){
+		if(result!=null && result.Error==null){
 			var dict = Facebook.MiniJSON.Json.Deserialize(result.RawResult) as Dictionary<string, object>;
 			string name = dict["name"] as string;
 			MyFacebookName = name;
@@ -410,17 +410,27 @@ public class FacebookManager : MonoBehaviour {
 
 	public void GetUserInfo(string fbID, int rank, ResponseStringDelegate _callBackResponseStringDelegate)
 	{
+		Data_StageRankDelegate waiting;
+		if(callBackResponseStringDelegateList.TryGetValue(fbID, out waiting)) {
+			// The answer already asked for serves this caller too, with its own rank.
+			ResponseStringDelegate first = waiting.CallBackResponseStringDelegate;
+			waiting.CallBackResponseStringDelegate = (firstRank, name) => { first(firstRank, name); _callBackResponseStringDelegate(rank, name); };
+			return;
+		}
 		callBackResponseStringDelegateList.Add(fbID, new Data_StageRankDelegate{Rank = rank, CallBackResponseStringDelegate = _callBackResponseStringDelegate});
-		FB.API("/"+fbID+"?fields=id,name,first_name", HttpMethod.GET, GetUserInfoCallback);
+		FB.API("/"+fbID+"?fields=id,name,first_name", HttpMethod.GET, result => GetUserInfoCallback(fbID, result));
 	}
 
-	private void GetUserInfoCallback(IGraphResult result)
+	// A failed answer has no id, so the request's own id lets go of its waiting callback.
+	private void GetUserInfoCallback(string fbID, IGraphResult result)
 	{
 		print("GetUserInfoCallback / "+result.RawResult);
 		var dict = Facebook.MiniJSON.Json.Deserialize(result.RawResult) as Dictionary<string, object>;
-		string first_name = dict["first_name"] as string;
-		callBackResponseStringDelegateList[dict["id"] as string].CallBackResponseStringDelegate(callBackResponseStringDelegateList[dict["id"] as string].Rank, first_name);
-		callBackResponseStringDelegateList.Remove(dict["id"] as string);
+		if(result.Error == null) {
+			string first_name = dict["first_name"] as string;
+			callBackResponseStringDelegateList[fbID].CallBackResponseStringDelegate(callBackResponseStringDelegateList[fbID].Rank, first_name);
+		}
+		callBackResponseStringDelegateList.Remove(fbID);
 	}
 
 	public void AppRequest_Popup_AskKeys(string[] friends, bool notYet)

@@ -111,6 +111,9 @@ public class ServiceTests : WorldMapTest {
 		string name = null;
 		fb.GetUserInfo("100003", 4, (rank, firstName) => name = rank + " " + firstName);
 		Assert.Equal("4 Dana", name);
+		fb.GetUserInfo("100009", 1, (rank, firstName) => name = firstName);
+		Assert.Equal("4 Dana", name);
+		Assert.Empty(fb.callBackResponseStringDelegateList);
 		fb.Feed_NewStageOpen();
 		fb.OpenGraphPublish("50", "100002");
 		Assert.Contains(FB.Posts, post => post.StartsWith("/100001/feed ") && post.Contains("New Stage Opened"));
