@@ -30,11 +30,12 @@ public class AnimationTest : MonoBehaviour {
 		
 		if(Input.GetKeyDown(KeyCode.W)) {
 			mAnimator.gameObject.SetActive(true);
+			mAnimator.Play("ToIdle");
 		}
 	}
 	
 	/// <summary>
-	/// Re-enabling the object with W resets the animator to the idle state.
+	/// Enabling this object resets the animator to the idle state, as W does for the animator object.
 	/// </summary>
 	void OnEnable() {
 		mAnimator.Play("ToIdle");

@@ -408,13 +408,7 @@ public class DorteRiaAnalytics : MonoBehaviour
 	// Just test for packet size.
 	string GZipCompressStr(string value)
 	{
-		byte[] rawBytes = new byte[value.Length];
-		int index = 0;
-		
-		foreach (var item in value.ToCharArray())
-		{
-			rawBytes[index++] = (byte)item;   
-		}
+		byte[] rawBytes = Encoding.UTF8.GetBytes(value);
 		
 		MemoryStream memoryStream = new MemoryStream();
 		GZipStream zipStream = new GZipStream(memoryStream, CompressionMode.Compress);
@@ -459,10 +453,7 @@ public class DorteRiaAnalytics : MonoBehaviour
 		
 		StringBuilder sb = new StringBuilder(size);
 		
-		for(int i = 0; i < size; ++i)
-		{
-			sb.Append((char)bytes[i]);
-		}
+		sb.Append(Encoding.UTF8.GetString(bytes, 0, size));
 		
 		zipStream.Close();
 		memoryStream.Close();

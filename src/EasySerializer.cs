@@ -75,8 +75,14 @@ public class EasySerializer
         Stream stream = File.Open(filePath, FileMode.Create);
         var binaryFormatter = new BinaryFormatter();
         binaryFormatter.Binder = new VersionDeserializationBinder();
-        binaryFormatter.Serialize(stream, serializableObject);
-        stream.Close();
+        try
+        {
+            binaryFormatter.Serialize(stream, serializableObject);
+        }
+        finally
+        {
+            stream.Close();
+        }
     }
 
 
@@ -101,8 +107,15 @@ public class EasySerializer
         }
         var binaryFormatter = new BinaryFormatter();
         binaryFormatter.Binder = new VersionDeserializationBinder();
-        var deserializedObject = binaryFormatter.Deserialize(stream);
-        stream.Close();
+        System.Object deserializedObject;
+        try
+        {
+            deserializedObject = binaryFormatter.Deserialize(stream);
+        }
+        finally
+        {
+            stream.Close();
+        }
 
         return deserializedObject;
     }

@@ -29,8 +29,9 @@ public class WorldMap_Ranking_Board : MonoBehaviour {
 	}
 
 	/// <summary>
-	/// Toggles the board between x = -614 and x = -195 over 0.7 s. It snaps to the start point
-	/// first, so a click mid-tween restarts the slide from an end instead of the current spot.
+	/// Toggles the board between x = -614 and x = -195 over 0.7 s. It stops a running slide and snaps
+	/// to the start point first, so a click mid-tween restarts the slide from an end instead of the
+	/// current spot.
 	/// </summary>
 	public void ScrollOpenClose()
 	{
@@ -38,6 +39,7 @@ public class WorldMap_Ranking_Board : MonoBehaviour {
 		{
 			isOpen = false;
 
+			HOTween.Kill(gameObject.transform);
 			gameObject.transform.localPosition = new Vector3(-614f,140+0,3);
 
 			HOTween.To (gameObject.transform, 0.7f, new TweenParms ().Prop ("localPosition", new Vector3(-195f,140+0,3)).OnComplete(HandleTweenCompleted).Ease(EaseType.EaseOutCubic));
@@ -46,6 +48,7 @@ public class WorldMap_Ranking_Board : MonoBehaviour {
 		{
 			isOpen = true;
 			
+			HOTween.Kill(gameObject.transform);
 			gameObject.transform.localPosition = new Vector3(-195f,140+0,3);
 			
 			HOTween.To (gameObject.transform, 0.7f, new TweenParms ().Prop ("localPosition", new Vector3(-614f,140+0,3)).OnComplete(HandleTweenCompleted).Ease(EaseType.EaseOutCubic));

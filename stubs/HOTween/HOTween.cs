@@ -61,6 +61,11 @@ namespace Holoville.HOTween {
 			runner.tweens.Add(tweener);
 			return tweener;
 		}
+
+		// Stops the target's tweens where they are, without their callbacks.
+		public static void Kill(object target) {
+			runner?.tweens.RemoveAll(tweener => tweener.target == target);
+		}
 	}
 
 	public class HOTweenRunner : MonoBehaviour {
