@@ -372,7 +372,7 @@ public class DorteRiaAnalytics : MonoBehaviour
 				valuesList.Add(logData);
 			}
 
-			SendLogs(JsonWriter.Serialize(valuesList).ToString());
+			SendLogs(JsonWriter.Serialize(valuesList));
 		}
 	}
 	

@@ -48,7 +48,7 @@ public class PP_BoostsBuyManager : MonoBehaviour {
 	/// <summary>
 	/// Costs are read from ITEMs on every view refresh. The event discount applies only when signed
 	/// in with Facebook and xmas_event_left_time is set and not "0". Above level 500 it is 20% off,
-	/// otherwise 50% off. The float cast truncates: 999 becomes 799 or 499.
+	/// otherwise 50% off. The int cast truncates: 999 becomes 799 or 499.
 	/// </summary>
 	void SetItemPriceText()
 	{
@@ -64,11 +64,11 @@ public class PP_BoostsBuyManager : MonoBehaviour {
 					{
 						if(System.Convert.ToInt32(PP_GamePlayDatas.GAMEINFOs.game_level) > 500)
 						{
-							item1_Cost = (int)((float)item1_Cost * 0.8f);
+							item1_Cost = (int)(item1_Cost * 0.8f);
 						}
 						else
 						{
-							item1_Cost = (int)((float)item1_Cost * 0.5f);
+							item1_Cost = (int)(item1_Cost * 0.5f);
 						}
 					}
 				}
@@ -86,11 +86,11 @@ public class PP_BoostsBuyManager : MonoBehaviour {
 					{
 						if(System.Convert.ToInt32(PP_GamePlayDatas.GAMEINFOs.game_level) > 500)
 						{
-							item2_Cost = (int)((float)item2_Cost * 0.8f);
+							item2_Cost = (int)(item2_Cost * 0.8f);
 						}
 						else
 						{
-							item2_Cost = (int)((float)item2_Cost * 0.5f);
+							item2_Cost = (int)(item2_Cost * 0.5f);
 						}
 					}
 				}
@@ -108,11 +108,11 @@ public class PP_BoostsBuyManager : MonoBehaviour {
 					{
 						if(System.Convert.ToInt32(PP_GamePlayDatas.GAMEINFOs.game_level) > 500)
 						{
-							item3_Cost = (int)((float)item3_Cost * 0.8f);
+							item3_Cost = (int)(item3_Cost * 0.8f);
 						}
 						else
 						{
-							item3_Cost = (int)((float)item3_Cost * 0.5f);
+							item3_Cost = (int)(item3_Cost * 0.5f);
 						}
 					}
 				}
@@ -174,7 +174,7 @@ public class PP_BoostsBuyManager : MonoBehaviour {
 		SetItemPriceText();
 		
 		// With zero boosts left, the button offers to get more ("ADD") instead of "USE".
-		if(System.Convert.ToInt32(item4_Count) == 0 )
+		if(item4_Count == 0 )
 		{
 			Label_Add.Text = "ADD";
 		}
