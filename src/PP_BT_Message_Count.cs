@@ -27,10 +27,6 @@ public class PP_BT_Message_Count : MonoBehaviour {
 	{
 		try
 		{
-			if (PP_GamePlayDatas.GAMEINFOs.MESSAGEINFO.MESSAGEs != null) {
-				foreach (PP_MESSAGE crtInfo in PP_GamePlayDatas.GAMEINFOs.MESSAGEINFO.MESSAGEs) {
-				}
-			}
 			mLabel.text = PP_GamePlayDatas.GAMEINFOs.MESSAGEINFO.MESSAGEs.Length.ToString();
 		}
 		catch(System.Exception)

@@ -62,11 +62,10 @@ public class PP_BackBTManager : MonoBehaviour {
 		// Searched on every press. FindObjectOfType finds only active objects, so with no quit
 		// popup active, nothing happens.
 		PopupQuitGameScript = (Popup_QuitGame)FindObjectOfType(typeof(Popup_QuitGame));
-		PopupBase _popup = PopupQuitGameScript;
 		
-		if(null != _popup)
+		if(null != PopupQuitGameScript)
 		{
-			_popup.ReverseState();
+			PopupQuitGameScript.ReverseState();
 		}
 		
 	}

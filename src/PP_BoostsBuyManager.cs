@@ -447,8 +447,7 @@ public class PP_BoostsBuyManager : MonoBehaviour {
 			}
 			else if(SyncManager.CurrentGameState == SyncManager.DefCurrentGameState.Guest)
 			{
-				PP_WorldMap wormMap = Singleton<PP_WorldMap>.Instance;
-				wormMap.PopupLoginFacebookScript.ShowPopup(
+				Singleton<PP_WorldMap>.Instance.PopupLoginFacebookScript.ShowPopup(
 					delegate {
 						// FacebookManager is looked up by object name when the login popup calls
 						// back.

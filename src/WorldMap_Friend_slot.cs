@@ -366,15 +366,10 @@ public class WorldMap_Friend_slot : MonoBehaviour {
 					color_table = loader._global_color_table;
 				}
 
-				Color32[] pixels = null;
-
-				if (pixels == null)
+				Color32[] pixels = new Color32[spriteWidth * spriteHeight];
+				for(int i=0; i<pixels.Length; i++)
 				{
-					pixels = new Color32[spriteWidth * spriteHeight];
-					for(int i=0; i<pixels.Length; i++)
-					{
-						pixels[i].a = 0;
-					}
+					pixels[i].a = 0;
 				}
 
 				int pixelIndex = 0;
