@@ -40,18 +40,18 @@ public class WorldMap_Ranking_Board : MonoBehaviour {
 			isOpen = false;
 
 			HOTween.Kill(gameObject.transform);
-			gameObject.transform.localPosition = new Vector3(-614f,140+0,3);
+			gameObject.transform.localPosition = new Vector3(-614f,140,3);
 
-			HOTween.To (gameObject.transform, 0.7f, new TweenParms ().Prop ("localPosition", new Vector3(-195f,140+0,3)).OnComplete(HandleTweenCompleted).Ease(EaseType.EaseOutCubic));
+			HOTween.To (gameObject.transform, 0.7f, new TweenParms ().Prop ("localPosition", new Vector3(-195f,140,3)).OnComplete(HandleTweenCompleted).Ease(EaseType.EaseOutCubic));
 		}
 		else
 		{
 			isOpen = true;
 			
 			HOTween.Kill(gameObject.transform);
-			gameObject.transform.localPosition = new Vector3(-195f,140+0,3);
+			gameObject.transform.localPosition = new Vector3(-195f,140,3);
 			
-			HOTween.To (gameObject.transform, 0.7f, new TweenParms ().Prop ("localPosition", new Vector3(-614f,140+0,3)).OnComplete(HandleTweenCompleted).Ease(EaseType.EaseOutCubic));
+			HOTween.To (gameObject.transform, 0.7f, new TweenParms ().Prop ("localPosition", new Vector3(-614f,140,3)).OnComplete(HandleTweenCompleted).Ease(EaseType.EaseOutCubic));
 			
 		}
 	}
@@ -68,7 +68,7 @@ public class WorldMap_Ranking_Board : MonoBehaviour {
 		}
 		else
 		{
-			btn_scroll.transform.eulerAngles = new Vector3(0,180,0);;
+			btn_scroll.transform.eulerAngles = new Vector3(0,180,0);
 		}
 	}
 
